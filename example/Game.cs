@@ -1,15 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 // The start: builds the menu and the level out of the game's scripts and plays them one frame per line of input
 public static class Game
 {
-    public static void Main() {
-        Play(Console.In, Console.Out);
-    }
+    public static void Main() => Play(Console.In, Console.Out);
 
     public static void Begin() {
         Host.scenes = new() { ("Menu", Menu), ("Level", Level) };
@@ -22,15 +20,18 @@ public static class Game
         Begin();
         string line;
         while (!Host.quit && (line = input.ReadLine()) != null) {
-            var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
             int repeat = 1;
-            if (words.Count > 0 && int.TryParse(words[0], out repeat)) {
-                words.RemoveAt(0);
-            } else {
-                repeat = 1;
+            var keys = new List<KeyCode>();
+            var clicks = new List<string>();
+            foreach (var word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries)) {
+                if (int.TryParse(word, out int count)) {
+                    repeat = count;
+                } else if (Enum.TryParse(word, true, out KeyCode key)) {
+                    keys.Add(key);
+                } else {
+                    clicks.Add(word);
+                }
             }
-            var keys = words.Where(w => Enum.TryParse<KeyCode>(w, true, out _)).Select(w => Enum.Parse<KeyCode>(w, true)).ToArray();
-            var clicks = words.Where(w => !Enum.TryParse<KeyCode>(w, true, out _)).ToArray();
             for (int i = 0; i < repeat && !Host.quit; i++) {
                 Host.Step(clicks, keys);
             }
@@ -46,9 +47,9 @@ public static class Game
         var player = UnityEngine.Object.FindObjectOfType<Player_Movement>();
         if (player != null) {
             var items = player.Powerups;
-            output.WriteLine($"  player velocity {player.rb.velocity} scale {player.transform.localScale} mass {player.rb.mass} falling {player.falling}");
-            output.WriteLine($"  forwardForce {player.forwardForce} jumpForce {player.jumpForce} artificialGravity {player.artificialGravity}");
-            output.WriteLine($"  itemID {items.itemID} jetpackFuel {items.jetpackFuel} boosterFuel {items.boosterFuel}");
+            output.WriteLine($"  player velocity {player.rb.velocity} scale {player.transform.localScale} mass {player.rb.mass} falling {player.falling}"
+                + $" forwardForce {player.forwardForce} jumpForce {player.jumpForce} artificialGravity {player.artificialGravity}"
+                + $" itemID {items.itemID} jetpackFuel {items.jetpackFuel} boosterFuel {items.boosterFuel}");
         }
     }
 

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: input, time, log, application, scenes, and the host's part that runs them.
+// A plain stand-in for the Unity engine: input, time, log, scenes and the host that runs them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,9 +28,7 @@ namespace UnityEngine
     {
         public static int targetFrameRate = -1;
 
-        public static void Quit() {
-            Host.quit = true;
-        }
+        public static void Quit() => Host.quit = true;
     }
 
     // The host: the scene list, the held keys, a fresh start and one frame at a time
@@ -49,9 +47,6 @@ namespace UnityEngine
             objects.ForEach(o => o.destroyed = true);
             objects.Clear();
             invokes.Clear();
-            touching.Clear();
-            keys.Clear();
-            frame = 0;
             loading = null;
             quit = false;
             Application.targetFrameRate = -1;
@@ -64,7 +59,7 @@ namespace UnityEngine
             scenes[index].build();
         }
 
-        public static void Step(string[] clicks, params KeyCode[] held) {
+        public static void Step(IEnumerable<string> clicks, IEnumerable<KeyCode> held) {
             keys = new HashSet<KeyCode>(held);
             frame++;
             foreach (var behaviour in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => !b.started).ToList()) {
@@ -149,13 +144,8 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static void LoadScene(int index) {
-            Host.loading = index;
-        }
-
-        public static void LoadScene(string name) {
-            LoadScene(Host.scenes.FindIndex(s => s.name == name));
-        }
+        public static void LoadScene(int index) => Host.loading = index;
+        public static void LoadScene(string name) => LoadScene(Host.scenes.FindIndex(s => s.name == name));
 
         public static Scene GetActiveScene() => new Scene { name = Host.scenes[Host.active].name };
     }

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: the objects, components and messages that the game's scripts use.
+// A plain stand-in for the Unity engine: objects, components and messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,7 +63,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         internal override bool Gone => gameObject.Gone;
     }
 
@@ -104,14 +103,8 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 position => transform.position;
 
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) {
-            float change = mode switch {
-                ForceMode.Force => Time.deltaTime / mass,
-                ForceMode.Acceleration => Time.deltaTime,
-                ForceMode.Impulse => 1 / mass,
-                _ => 1
-            };
-            velocity += new Vector3(x, y, z) * change;
+        public void AddForce(float x, float y, float z, ForceMode mode) {
+            velocity += new Vector3(x, y, z);
         }
     }
 
@@ -121,7 +114,7 @@ namespace UnityEngine
         public bool isTrigger;
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { VelocityChange }
 
     public enum Space { World, Self }
 }
