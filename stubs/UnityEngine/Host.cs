@@ -43,6 +43,9 @@ namespace UnityEngine
         internal static int? loading;
         static HashSet<(Collider, Collider)> touching = new();
 
+        // Every component of that type on the objects in play
+        internal static List<T> All<T>() => objects.SelectMany(o => o.components).OfType<T>().ToList();
+
         public static void Reset() {
             objects.ForEach(o => o.destroyed = true);
             objects.Clear();
@@ -62,7 +65,7 @@ namespace UnityEngine
         public static void Step(IEnumerable<string> clicks, IEnumerable<KeyCode> held) {
             keys = new HashSet<KeyCode>(held);
             frame++;
-            foreach (var behaviour in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => !b.started).ToList()) {
+            foreach (var behaviour in All<MonoBehaviour>().Where(b => !b.started).ToList()) {
                 behaviour.started = true;
                 Call(behaviour, "Start", null);
             }
@@ -95,8 +98,8 @@ namespace UnityEngine
 
         // Gravity, bodies resting on top of solid boxes, and trigger messages for the boxes that overlap
         static void Physics() {
-            var colliders = objects.SelectMany(o => o.components).OfType<Collider>().ToList();
-            foreach (var body in objects.SelectMany(o => o.components).OfType<Rigidbody>().ToList()) {
+            var colliders = All<Collider>();
+            foreach (var body in All<Rigidbody>()) {
                 var t = body.transform;
                 float before = t.position.y;
                 body.velocity.y -= 9.81f * Time.deltaTime;

@@ -12,7 +12,7 @@ namespace UnityEngine
         internal virtual bool Gone => destroyed;
 
         public static T FindObjectOfType<T>() where T : Object {
-            return Host.objects.SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return Host.All<T>().FirstOrDefault();
         }
 
         public static void Destroy(Object o) {
