@@ -56,7 +56,7 @@ public class Powerups : MonoBehaviour
             case 2:
                 Debug.Log("Speed Booster");
                 RemoveHamburgerInstantly();
-                if (((boosterFuel > 0 && Input.GetKey(KeyCode.LeftShift))) || (boosterFuel > 0 && Input.GetKey(KeyCode.RightShift))) {
+                if ((boosterFuel > 0 && Input.GetKey(KeyCode.LeftShift)) || (boosterFuel > 0 && Input.GetKey(KeyCode.RightShift))) {
                     player.speed_Buff();
                     boosterFuel--;
                 }
